@@ -397,5 +397,14 @@ public class MenuHandler : MonoBehaviour
 	}
 	public void CheckGoogleSignedIn()
 	{
+		if(Social.localUser.authenticated)
+		{
+			GoogleSignedIn();
+		}
+		else
+		{
+			GoogleSignedOut();
+		}
+		mb_signedInCheck = true;
 	}
 }
