@@ -52,15 +52,18 @@ public static class Program
 				Input.touches = Input.touches.Append(touch).ToArray();
 				return true;
 			case "trigger":
-				var other = Scenes.Find(_words[2]);
-				obj?.SendMessage("OnTriggerEnter", other?.GetComponent<Collider>());
-				return obj != null && other != null;
+				var collider = Scenes.Find(_words[2])?.GetComponent<Collider>();
+				if (obj != null && collider != null)
+				{
+					obj.SendMessage("OnTriggerEnter", collider);
+				}
+				return obj != null && collider != null;
 			case "enable":
 				obj?.SetActive(_words[2] == "1");
 				return obj != null;
 			case "set":
 				var dot = _words[1].LastIndexOf('.');
-				var field = TypeOf(_words[1].Substring(0, Math.Max(dot, 0)))?.GetField(_words[1].Substring(dot + 1), BindingFlags.Public | BindingFlags.Static);
+				var field = dot < 1 ? null : TypeOf(_words[1].Substring(0, dot))?.GetField(_words[1].Substring(dot + 1), BindingFlags.Public | BindingFlags.Static);
 				field?.SetValue(null, Convert.ChangeType(_words[2], field.FieldType));
 				return field != null;
 			case "pref":
