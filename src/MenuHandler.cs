@@ -215,7 +215,7 @@ public class MenuHandler : MonoBehaviour
 		iTween.FadeTo(mgui_finger.gameObject, iTween.Hash("alpha", 0, "time", 0.5f, "delay", 2f));
 		StaticVariables.sv_carSelected = "Car01";
 		StaticVariables.sv_carSelectedNumber = 0;
-		StartCoroutine(VehicleVisible(1f));
+		StartCoroutine("VehicleVisible", 1f);
 	}
 
 	/// <summary>
@@ -268,6 +268,7 @@ public class MenuHandler : MonoBehaviour
 
 	public void VehicleInVisible()
 	{
+		StopCoroutine("VehicleVisible");
 		mg_vehicleSlider.SetActive(false);
 	}
 

@@ -139,7 +139,24 @@ namespace UnityEngine
 		/// <summary>Runs to the first yield at once; the rest runs in the frame loop.</summary>
 		public void StartCoroutine(IEnumerator _routine)
 		{
-			var routine = new Engine.Routine { owner = this, steps = _routine };
+			StartCoroutine(_routine, null);
+		}
+
+		/// <summary>Starts the named coroutine with its one argument; StopCoroutine finds it by that name.</summary>
+		public void StartCoroutine(string _method, object _value)
+		{
+			var method = GetType().GetMethod(_method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+			StartCoroutine((IEnumerator)method.Invoke(this, new[] { _value }), _method);
+		}
+
+		public void StopCoroutine(string _method)
+		{
+			Engine.ml_routines.RemoveAll(r => r.owner == this && r.name == _method);
+		}
+
+		void StartCoroutine(IEnumerator _routine, string _name)
+		{
+			var routine = new Engine.Routine { owner = this, steps = _routine, name = _name };
 			Engine.ml_routines.Add(routine);
 			Engine.Step(routine);
 		}
@@ -182,6 +199,7 @@ namespace UnityEngine
 		{
 			public MonoBehaviour owner;
 			public IEnumerator steps;
+			public string name;
 			public float wake;
 		}
 
