@@ -132,8 +132,8 @@ public class ShowCarIntro : MonoBehaviour
 		mb_lookSettings = true;
 		mb_iniCamPosi = false;
 		// A time of 0 swaps the backgrounds instantly.
-		iTween.FadeTo(modebg.gameObject, iTween.Hash("alpha", 1, "time", 0, "delay", 0, "easetupe", iTween.EaseType.easeInOutSine));
-		iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 0, "time", 0, "delay", 0, "easetupe", iTween.EaseType.easeInOutSine));
+		iTween.FadeTo(modebg.gameObject, iTween.Hash("alpha", 1, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));
+		iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 0, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));
 		MenuHandler.mscript_menu.RemoveOptionBtn();
 		iTween.MoveTo(gameObject, iTween.Hash("Name", "CameraSettings", "Path", iTweenPath.GetPath("CamSettings"), "time", 0.5, "delay", 0, "easetype", iTween.EaseType.easeOutSine, "OnComplete", "SettingsUI", "OnCompleteTarget", gameObject));
 	}
@@ -144,8 +144,8 @@ public class ShowCarIntro : MonoBehaviour
 		mb_introDisplay = false;
 		mb_lookStore = true;
 		mb_iniCamPosi = false;
-		iTween.FadeTo(modebg.gameObject, iTween.Hash("alpha", 1, "time", 0, "delay", 0, "easetupe", iTween.EaseType.easeInOutSine));
-		iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 0, "time", 0, "delay", 0, "easetupe", iTween.EaseType.easeInOutSine));
+		iTween.FadeTo(modebg.gameObject, iTween.Hash("alpha", 1, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));
+		iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 0, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));
 		MenuHandler.mscript_menu.RemoveOptionBtn();
 		iTween.MoveTo(gameObject, iTween.Hash("Name", "CameraStore", "Path", iTweenPath.GetPath("CamStore"), "time", 0.5, "delay", 0, "easetype", iTween.EaseType.easeOutSine, "OnComplete", "StoreUI", "OnCompleteTarget", gameObject));
 	}
@@ -162,8 +162,8 @@ public class ShowCarIntro : MonoBehaviour
 		mb_lookCS = false;
 		mb_lookGM = true;
 		mb_iniCamPosi = false;
-		iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 0, "time", 0, "delay", 0, "easetupe", iTween.EaseType.easeInOutSine));
-		iTween.FadeTo(modebg.gameObject, iTween.Hash("alpha", 1, "time", 0, "delay", 0, "easetupe", iTween.EaseType.easeInOutSine));
+		iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 0, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));
+		iTween.FadeTo(modebg.gameObject, iTween.Hash("alpha", 1, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));
 		MenuHandler.mscript_menu.RemoveOptionBtn();
 		MenuHandler.mscript_menu.VehicleInVisible();
 		MenuHandler.mscript_menu.CarSelectionTextNo();
@@ -209,7 +209,7 @@ public class ShowCarIntro : MonoBehaviour
 
 	public void IntroCam()
 	{
-		iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 1, "time", 0, "delay", 0, "easetupe", iTween.EaseType.easeInOutSine));
+		iTween.FadeTo(menubg.gameObject, iTween.Hash("alpha", 1, "time", 0, "delay", 0, "easetype", iTween.EaseType.easeInOutSine));
 		LookAtCar();
 		// Only mt_dummy moves here. The tween serves to call RevolveIntro after 0.5 s.
 		iTween.MoveTo(mt_dummy.gameObject, iTween.Hash("x", mt_iniCam.position.x, "y", mt_iniCam.position.y, "z", mt_iniCam.position.z, "time", 0.5, "delay", 0, "easetype", iTween.EaseType.easeOutCirc, "OnComplete", "RevolveIntro", "OnCompleteTarget", gameObject));
