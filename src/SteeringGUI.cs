@@ -43,7 +43,7 @@ public class SteeringGUI : MonoBehaviour {
 	
 	void Update(){
 		// Computed before this frame's input, so SteerAngle lags wheelAngle by one frame.
-		SteerAngle = wheelAngle / 100;
+		SteerAngle = wheelAngle / maximumAngle;
 		if(wheelBeingHeld){ //if the wheel is being held
 			foreach(Touch touch in Input.touches){ //we check all our touches
 				if(touch.fingerId==touchId){ //touch is holding the control
