@@ -10,9 +10,9 @@ public class SavePoint : MonoBehaviour
 	/// Only a collider tagged PlayerBody counts. The point saves its own transform and then
 	/// destroys itself, so each checkpoint fires once.
 	/// </summary>
-	void OnTriggerEnter(Collider _savePoint)
+	void OnTriggerEnter(Collider _other)
 	{
-		if(_savePoint.tag == "PlayerBody")
+		if(_other.tag == "PlayerBody")
 		{
 			LevelManager.mscript_levelManager.SaveLevelPoint(this.gameObject.transform);
 			Destroy(this.gameObject);	
