@@ -1,11 +1,11 @@
-// One test a job (../shared/DESIGN.md), each through the example's own scene and the frame loop.
+// Each test runs through the example's own scene and the frame loop.
 // The engine stand-in's state is static, so these run one at a time in this one class.
 using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
-public class JobTests
+public class ScriptTests
 {
 	static void Send(string _obj, string _method, object _arg = null)
 	{
